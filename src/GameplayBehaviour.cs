@@ -52,6 +52,7 @@ public class GameplayBehaviour : MonoBehaviour
     {
         rhythmicBumperController.Initialize();
         fistController.Initialize();
+        Utils.Singleton<EffectsChaptersController>.Get().Initialize();
 
         // The fake music schedules enemy moves ahead of time; the real music drives bumps, tiles
         // and chapter changes.
