@@ -66,6 +66,11 @@ namespace CameraControl
             m_plannedMoveSequencer.Update();
             
             m_cameraModifiers.Apply();
+
+            if (boundToScene)
+            {
+                BoundCameraToScene();
+            }
         }
 
         private void BoundCameraToScene()

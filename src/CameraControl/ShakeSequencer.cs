@@ -29,6 +29,12 @@ namespace CameraControl
 				shakeState += shake.state;
 			}
 
+            if (m_config.powerBasedOnFov)
+            {
+                // Full power at the top of fovMinMax, none at its bottom.
+                shakeState.positionOffset *= Utils.Utils.MapRange(m_config.fovMinMax.Clamp(m_cameraModifiers.baseOrthographicSize), m_config.fovMinMax, new MinMax(0, 1));
+            }
+
             m_cameraModifiers.AddPositionOffset(shakeState.positionOffset);
             m_cameraModifiers.AddOrthographicSizeOffset(shakeState.fovOffset);
             m_cameraModifiers.AddAngleOffset(shakeState.angleOffset);

@@ -230,7 +230,7 @@ namespace UnityEngine
             if (o.destroyed) return;
             o.destroyed = true;
             GameObject g = o as GameObject;
-            if (g != null)
+            if ((object)g != null)
             {
                 foreach (Transform child in g.transform.children.ToArray()) DestroyNow(child.gameObject);
                 foreach (Component c in g.components) c.destroyed = true;
