@@ -31,20 +31,20 @@ public class MidiPlayer
         seconds = startSeconds;
 
         MidiFile midi = new MidiFile(new MemoryStream(song), false);
-        double secondsPerTick = DEFAULT_MICROSECONDS_PER_QUARTER_NOTE / 1000000.0 / midi.DeltaTicksPerQuarterNote;
+        int microsecondsPerQuarterNote = DEFAULT_MICROSECONDS_PER_QUARTER_NOTE;
         double time = 0;
         long tick = 0;
 
         // Tempo changes stretch only the ticks after them, so the tracks are walked as one list.
         foreach (MidiEvent e in midi.Events.SelectMany(track => track).OrderBy(e => e.AbsoluteTime))
         {
-            time += (e.AbsoluteTime - tick) * secondsPerTick;
+            time += (e.AbsoluteTime - tick) * microsecondsPerQuarterNote / 1000000.0 / midi.DeltaTicksPerQuarterNote;
             tick = e.AbsoluteTime;
 
             TempoEvent tempo = e as TempoEvent;
             if (tempo != null)
             {
-                secondsPerTick = tempo.MicrosecondsPerQuarterNote / 1000000.0 / midi.DeltaTicksPerQuarterNote;
+                microsecondsPerQuarterNote = tempo.MicrosecondsPerQuarterNote;
             }
 
             NoteOnEvent noteOn = e as NoteOnEvent;
