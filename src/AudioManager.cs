@@ -133,7 +133,7 @@ public class AudioManager : MonoBehaviourSingleton<AudioManager> {
 
 		Sound sound = new Sound {
 			source = t.audio,
-			destroyTime = config.loop ? Mathf.Infinity : Time.realtimeSinceStartup + clip.length * t.audio.pitch + 1f
+			destroyTime = config.loop ? Mathf.Infinity : Time.realtimeSinceStartup + clip.length / t.audio.pitch + 1f
 		};
 
 		sounds.Add(sound);

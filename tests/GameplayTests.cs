@@ -158,6 +158,8 @@ public class GameplayTests
         AudioManager.Sound first = audio.PlaySound("hurt", duplicates);
         AudioManager.Sound second = audio.PlaySound("hurt", duplicates);
         AudioManager.Sound looped = audio.PlaySound("punch", new AudioManager.SoundConfig { loop = true });
+        audio.globalPitch = 0.5f;
+        AudioManager.Sound slow = audio.PlaySound("punch");
 
         Assert.Contains("Warning: Audio: missing wasnt found.", output);
         Assert.Equal(1f, first.source.volume);
@@ -168,5 +170,10 @@ public class GameplayTests
         Game.Run(0.2f);
         Assert.True(first.source == null);
         Assert.True(looped.source != null);
+        // At half pitch the half second clip plays for a second.
+        Game.Run(0.3f);
+        Assert.True(slow.source != null);
+        Game.Run(0.2f);
+        Assert.True(slow.source == null);
     }
 }
