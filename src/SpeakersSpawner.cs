@@ -87,8 +87,8 @@ public class SpeakersSpawner : MonoBehaviourSingleton<SpeakersSpawner>
         {
             if (t != null)
             {
-                // Scaled by deltaTime, so the speed is 5 units per second toward negative z.
-                t.Translate(-Vector3.forward * velocity * Time.deltaTime);
+                // Scaled by deltaTime, so the speed is 5 units per second toward world negative z.
+                t.Translate(-Vector3.forward * velocity * Time.deltaTime, Space.World);
                 t.Rotate(Random.insideUnitSphere.normalized * rotationVelocity * Time.deltaTime);
             }
 
