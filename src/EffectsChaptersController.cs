@@ -215,7 +215,7 @@ public class EffectsChaptersController : Singleton<EffectsChaptersController>
     /// </summary>
     public void ProcessChapterChange(int channel)
     {
-        if (channel == 4)
+        if (channel == Channels.EFFECT)
         {
             nextChapter = true;
         }
