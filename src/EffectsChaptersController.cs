@@ -121,8 +121,7 @@ public class EffectsChaptersController : Singleton<EffectsChaptersController>
             // skipped inside Explode.
             for (int i = 1; i <= 4; i++)
             {
-                GameObject found = GameObject.Find("sciana" + i);
-                Explode(found);
+                Explode(GameObject.Find("sciana" + i));
             }
             Explode(GameObject.Find("sufit"));
 

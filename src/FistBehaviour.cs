@@ -27,11 +27,7 @@ public class FistBehaviour : MonoBehaviour
 
             if (!goingBack)
             {
-                Vector3 newPos = transform.position;
-
-                newPos = Vector3.Lerp(basePosition, target, (Time.time - punchStartTime) / PUNCH_IN_DURATION);
-
-                transform.position = newPos;
+                transform.position = Vector3.Lerp(basePosition, target, (Time.time - punchStartTime) / PUNCH_IN_DURATION);
 
                 // PUNCH_IN_DURATION doubles as a 0.1-unit arrival distance. Swapping the ends
                 // makes the same Lerp return to the start.
@@ -45,13 +41,9 @@ public class FistBehaviour : MonoBehaviour
             }
             else
             {
-                Vector3 newPos = transform.position;
-
                 // Time is still counted from the punch start, so the return leg begins partly
                 // done.
-                newPos = Vector3.Lerp(basePosition, target, (Time.time - punchStartTime) / PUNCH_OUT_DURATION);
-
-                transform.position = newPos;
+                transform.position = Vector3.Lerp(basePosition, target, (Time.time - punchStartTime) / PUNCH_OUT_DURATION);
 
                 if (Vector3.Distance(transform.position, target) < PUNCH_IN_DURATION)
                 {

@@ -16,8 +16,7 @@ namespace CameraControl
 		/// </summary>
 		public static Rect Generate(Camera camera)
 		{
-			Rect rect;
-            rect = new Rect();
+            Rect rect = new Rect();
             Vector2 a = camera.ScreenToWorldPoint(new Vector3(0, 0, 0));
             var size = 2 * (camera.transform.position.ToVector2() - a);
             
