@@ -64,22 +64,22 @@ public class EnemyBehaviour : MonoBehaviour
         {
             Vector3 pos = transform.position;
             // Fraction of the jump done; at 1 the horizontal move is complete.
-            float dur = (Time.time - jumpStartTime) / jumpDuration;
+            float progress = (Time.time - jumpStartTime) / jumpDuration;
 
-            pos.x = Mathf.Lerp(lastStandingPosition.x, destPosition.x, dur);
-            pos.z = Mathf.Lerp(lastStandingPosition.z, destPosition.z, dur);
+            pos.x = Mathf.Lerp(lastStandingPosition.x, destPosition.x, progress);
+            pos.z = Mathf.Lerp(lastStandingPosition.z, destPosition.z, progress);
 
             // First half rises to JUMP_HEIGHT, second half falls to the target height. For
             // duration 0.1, the peak is at 0.05 s.
-            if (dur < 0.5f)
+            if (progress < 0.5f)
             {
-                pos.y = Mathf.Lerp(lastStandingPosition.y, lastStandingPosition.y + JUMP_HEIGHT, dur * 2);
+                pos.y = Mathf.Lerp(lastStandingPosition.y, lastStandingPosition.y + JUMP_HEIGHT, progress * 2);
             }
             
             else
             {
-                dur -= 0.5f;
-                pos.y = Mathf.Lerp(lastStandingPosition.y + JUMP_HEIGHT, destPosition.y, dur * 2);
+                progress -= 0.5f;
+                pos.y = Mathf.Lerp(lastStandingPosition.y + JUMP_HEIGHT, destPosition.y, progress * 2);
             }
 
             // Snaps the last 0.1 units so the position comparison above can become equal and stop
